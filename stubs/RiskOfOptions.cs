@@ -1,0 +1,45 @@
+// Small working replacement for the RiskOfOptions mod: keeps the options it is given for its settings screen, and moves a slider.
+using System;
+using System.Collections.Generic;
+using BepInEx.Configuration;
+using RiskOfOptions.OptionConfigs;
+using RiskOfOptions.Options;
+using UnityEngine;
+
+namespace RiskOfOptions.OptionConfigs
+{
+    public class StepSliderConfig { public float min, max, increment; }
+}
+
+namespace RiskOfOptions.Options
+{
+    public class StepSliderOption
+    {
+        public readonly ConfigEntry<float> entry;
+        public readonly StepSliderConfig config;
+        public StepSliderOption(ConfigEntry<float> entry, StepSliderConfig config) { this.entry = entry; this.config = config; }
+
+        /// <summary>The settings screen moves the slider: the value is kept within min..max, snapped to the nearest step from min and written to the entry.</summary>
+        public void SetValue(float value)
+        {
+            double steps = Math.Round((Math.Min(Math.Max(value, config.min), config.max) - config.min) / config.increment);
+            entry.Value = (float)(config.min + steps * config.increment);
+        }
+    }
+}
+
+namespace RiskOfOptions
+{
+    public static class ModSettingsManager
+    {
+        public static readonly List<StepSliderOption> options = new List<StepSliderOption>();
+        public static string description;
+        public static Sprite icon;
+
+        public static void AddOption(StepSliderOption option) => options.Add(option);
+
+        public static void SetModDescription(string description) => ModSettingsManager.description = description;
+
+        public static void SetModIcon(Sprite icon) => ModSettingsManager.icon = icon;
+    }
+}
