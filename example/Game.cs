@@ -1,5 +1,5 @@
-// BepInEx's and the game's part, in a few lines: loads the plugin, finishes loading, moves the slider,
-// starts a False Son body wearing the skin and raises each of the skin's events for it.
+// BepInEx's and the game's part: loads the plugin, finishes loading, moves the slider, starts a False Son
+// body wearing the skin and raises each of the skin's events for it.
 using System;
 using System.Linq;
 using BelmeNo;
@@ -17,13 +17,11 @@ public static class Game
     {
         Load(!args.Contains("--no-riskofoptions"));
         RoR2Application.onLoadFinished();
-        Console.WriteLine($"loaded: RTPC BelmeNoVoiceVolume {AkSoundEngine.rtpcValues["BelmeNoVoiceVolume"]}");
-        if (ModSettingsManager.options.Count == 0) Console.WriteLine("RiskOfOptions not loaded: no slider");
+        Console.WriteLine($"loaded: RTPC {AkSoundEngine.rtpcValues["BelmeNoVoiceVolume"]}");
         foreach (var slider in ModSettingsManager.options)
         {
-            Console.WriteLine($"slider {slider.config.min}..{slider.config.max} by {slider.config.increment}, \"{ModSettingsManager.description}\", icon {ModSettingsManager.icon?.name ?? "missing"}");
             slider.SetValue(1.5f);
-            Console.WriteLine($"slider moved to 1.5: RTPC BelmeNoVoiceVolume {AkSoundEngine.rtpcValues["BelmeNoVoiceVolume"]}");
+            Console.WriteLine($"slider {slider.config.min}..{slider.config.max} by {slider.config.increment}, \"{ModSettingsManager.description}\", icon {ModSettingsManager.icon?.name}, moved to 1.5: RTPC {AkSoundEngine.rtpcValues["BelmeNoVoiceVolume"]}");
         }
         GameObject body = StartBody(false);
         foreach (string side in new[] { "L", "R" })
@@ -38,14 +36,12 @@ public static class Game
         }
     }
 
-    /// <summary>Marks RiskOfOptions as loaded when asked, then adds the plugin to a GameObject, which runs its Awake.</summary>
     public static void Load(bool riskOfOptions)
     {
         if (riskOfOptions) Chainloader.PluginInfos["com.rune580.riskofoptions"] = null;
         new GameObject("BelmeNo").AddComponent<BelmeNoPlugin>();
     }
 
-    /// <summary>Starts a False Son body wearing the skin, in a run or on the character select screen.</summary>
     public static GameObject StartBody(bool inCSS)
     {
         var body = new GameObject("FalseSonBody");
@@ -63,12 +59,11 @@ public static class Game
         return body;
     }
 
-    /// <summary>Raises the skin's event for the body; returns the line posted, or null when it stayed quiet.</summary>
+    /// <summary>The line posted, or null when the body stayed quiet.</summary>
     public static string Raise(string eventName, GameObject body)
     {
         int posted = AkSoundEngine.postedEvents.Count;
-        object argument = eventName == "TakeDamage" ? new DamageReport() : eventName == "GetItem" ? (object)ItemIndex.None : null;
-        EventSub.registered.Last().Raise(eventName, body, argument);
+        EventSub.registered.Last().Raise(eventName, body, eventName == "TakeDamage" ? new DamageReport() : eventName == "GetItem" ? (object)ItemIndex.None : null);
         return AkSoundEngine.postedEvents.Count > posted ? AkSoundEngine.postedEvents.Last() : null;
     }
 }

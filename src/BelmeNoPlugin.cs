@@ -19,7 +19,6 @@ namespace BelmeNo
             assetBundle = AssetBundle.LoadFromFile(Path.Combine(Path.GetDirectoryName(typeof(BelmeNoPlugin).Assembly.Location), "belmeno"));
             Options.Init();
             SkinDef skin = ScriptableObject.CreateInstance<SkinDef>();
-            skin.name = "BelmeNo";
             MwSkinEvents.CreateVoiceGroups();
             MwSkinEvents.Init(skin);
         }

@@ -9,18 +9,14 @@ namespace BepInEx
 {
     public class BepInPlugin : Attribute
     {
-        public readonly string GUID;
+        public string GUID;
         public BepInPlugin(string GUID, string Name, string Version) { this.GUID = GUID; }
     }
 
     public class BaseUnityPlugin : UnityEngine.MonoBehaviour
     {
         public ConfigFile Config { get; }
-        protected BaseUnityPlugin()
-        {
-            string guid = ((BepInPlugin)Attribute.GetCustomAttribute(GetType(), typeof(BepInPlugin))).GUID;
-            Config = new ConfigFile(Path.Combine("BepInEx", "config", guid + ".cfg"));
-        }
+        protected BaseUnityPlugin() => Config = new ConfigFile(Path.Combine("BepInEx", "config", ((BepInPlugin)Attribute.GetCustomAttribute(GetType(), typeof(BepInPlugin))).GUID + ".cfg"));
     }
 }
 
@@ -28,8 +24,7 @@ namespace BepInEx.Bootstrap
 {
     public static class Chainloader
     {
-        /// <summary>The loaded plugins by GUID.</summary>
-        public static readonly Dictionary<string, object> PluginInfos = new Dictionary<string, object>();
+        public static Dictionary<string, object> PluginInfos = new Dictionary<string, object>();
     }
 }
 
@@ -37,10 +32,10 @@ namespace BepInEx.Configuration
 {
     public class ConfigFile
     {
-        private readonly string[] lines;
+        private string[] lines;
         public ConfigFile(string path) { lines = File.Exists(path) ? File.ReadAllLines(path) : new string[0]; }
 
-        /// <summary>The value under [section] as "key = value" in the file, else the default.</summary>
+        /// <summary>The value set as "key = value" under [section] in the file, else the default.</summary>
         public ConfigEntry<T> Bind<T>(string section, string key, T defaultValue, string description)
         {
             string current = null;
@@ -49,7 +44,7 @@ namespace BepInEx.Configuration
                 string[] pair = line.Split('=');
                 if (line.StartsWith("[")) current = line.Trim().Trim('[', ']');
                 else if (current == section && pair.Length == 2 && pair[0].Trim() == key)
-                    return new ConfigEntry<T> { value = (T)Convert.ChangeType(pair[1].Trim(), typeof(T), CultureInfo.InvariantCulture) };
+                    defaultValue = (T)Convert.ChangeType(pair[1].Trim(), typeof(T), CultureInfo.InvariantCulture);
             }
             return new ConfigEntry<T> { value = defaultValue };
         }

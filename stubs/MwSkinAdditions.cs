@@ -10,29 +10,29 @@ namespace MwSkinAdditions
 {
     public class VoiceInfo
     {
-        public readonly string soundString;
-        public readonly float approxDuration;
+        public string soundString;
+        public float approxDuration;
         public VoiceInfo(string soundString, float approxDuration) { this.soundString = soundString; this.approxDuration = approxDuration; }
     }
 
     public class VoiceArray
     {
-        public readonly VoiceInfo[] voices;
+        public VoiceInfo[] voices;
         public VoiceArray(VoiceInfo[] voices) { this.voices = voices; }
     }
 
-    /// <summary>After a line from any of its arrays, the group stays quiet for the line's length plus a wait drawn between minWait and maxWait.</summary>
+    /// <summary>After a line from any of its arrays, quiet for the line's length plus minWait to maxWait.</summary>
     public class VoiceGroup
     {
-        public readonly VoiceArray[] voiceArrays;
-        public readonly float minWait, maxWait;
+        public VoiceArray[] voiceArrays;
+        public float minWait, maxWait;
         public VoiceGroup(VoiceArray[] voiceArrays, float minWait, float maxWait) { this.voiceArrays = voiceArrays; this.minWait = minWait; this.maxWait = maxWait; }
     }
 
     public class BoneTransformation
     {
-        public readonly string armaturePath;
-        public readonly Vector3 scale, offset;
+        public string armaturePath;
+        public Vector3 scale, offset;
         public BoneTransformation(string armaturePath, Vector3 scale, Vector3 offset) { this.armaturePath = armaturePath; this.scale = scale; this.offset = offset; }
     }
 
@@ -45,9 +45,9 @@ namespace MwSkinAdditions
 
     public class EventSub
     {
-        /// <summary>The EventSubs whose Init has run, for the game's part to reach.</summary>
-        public static readonly List<EventSub> registered = new List<EventSub>();
-        private readonly EventSubOptions options;
+        /// <summary>Each EventSub whose Init has run, for the game's part.</summary>
+        public static List<EventSub> registered = new List<EventSub>();
+        private EventSubOptions options;
 
         public event Action<GameObject, DamageReport> TakeDamage;
         public event Action<GameObject, ItemIndex> GetItem;
@@ -57,7 +57,7 @@ namespace MwSkinAdditions
 
         public void Init() => registered.Add(this);
 
-        /// <summary>A body wearing the skin starts: it gets a VoiceController, and its bones are tweaked unless it is on the character select screen and transformInCSS is false.</summary>
+        /// <summary>The game's part starts a body wearing the skin.</summary>
         public void StartBody(GameObject body, bool inCSS)
         {
             body.AddComponent<VoiceController>().voiceGroups = options.voiceGroups;
@@ -71,21 +71,19 @@ namespace MwSkinAdditions
             }
         }
 
-        /// <summary>Raises the event of that name for a body, with the report or item where the event has one.</summary>
-        public void Raise(string eventName, GameObject body, object argument = null)
-        {
-            Delegate handlers = (Delegate)typeof(EventSub).GetField(eventName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
-            handlers?.DynamicInvoke(argument == null ? new object[] { body } : new[] { body, argument });
-        }
+        /// <summary>The game's part raises an event by name, with its report or item where it has one.</summary>
+        public void Raise(string eventName, GameObject body, object argument = null) =>
+            ((Delegate)typeof(EventSub).GetField(eventName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this))
+                ?.DynamicInvoke(argument == null ? new object[] { body } : new[] { body, argument });
     }
 
-    /// <summary>Plays a body's voice lines, keeping each group's quiet time and each array's last line.</summary>
+    /// <summary>Keeps a body's quiet time per group and last line per array.</summary>
     public class VoiceController : MonoBehaviour
     {
-        private static readonly System.Random random = new System.Random();
+        private static System.Random random = new System.Random();
         public VoiceGroup[] voiceGroups;
-        private readonly Dictionary<VoiceGroup, float> quietUntil = new Dictionary<VoiceGroup, float>();
-        private readonly Dictionary<VoiceArray, int> lastLine = new Dictionary<VoiceArray, int>();
+        private Dictionary<VoiceGroup, float> quietUntil = new Dictionary<VoiceGroup, float>();
+        private Dictionary<VoiceArray, int> lastLine = new Dictionary<VoiceArray, int>();
 
         public void TryPlayRandomUniqueSoundServer(VoiceArray array, GameObject body, float chance = 1f) => TryPlay(array, body, chance, true);
 

@@ -1,4 +1,4 @@
-// Small working replacement for the RiskOfOptions mod: keeps the options it is given for its settings screen, and moves a slider.
+// Small working replacement for the RiskOfOptions mod: keeps what its settings screen shows, and moves a slider.
 using System;
 using System.Collections.Generic;
 using BepInEx.Configuration;
@@ -15,11 +15,11 @@ namespace RiskOfOptions.Options
 {
     public class StepSliderOption
     {
-        public readonly ConfigEntry<float> entry;
-        public readonly StepSliderConfig config;
+        public ConfigEntry<float> entry;
+        public StepSliderConfig config;
         public StepSliderOption(ConfigEntry<float> entry, StepSliderConfig config) { this.entry = entry; this.config = config; }
 
-        /// <summary>The settings screen moves the slider: the value is kept within min..max, snapped to the nearest step from min and written to the entry.</summary>
+        /// <summary>The settings screen moves the slider: kept within min..max and snapped to a step from min.</summary>
         public void SetValue(float value)
         {
             double steps = Math.Round((Math.Min(Math.Max(value, config.min), config.max) - config.min) / config.increment);

@@ -19,13 +19,9 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        public readonly Transform transform;
-        private readonly List<Component> components = new List<Component>();
-        public GameObject(string name)
-        {
-            this.name = name;
-            transform = AddComponent<Transform>();
-        }
+        public Transform transform;
+        private List<Component> components = new List<Component>();
+        public GameObject(string name) { this.name = name; transform = AddComponent<Transform>(); }
 
         /// <summary>Adds the component and calls its Awake, as Unity does.</summary>
         public T AddComponent<T>() where T : Component, new()
@@ -42,11 +38,10 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 localScale = Vector3.one, localPosition;
-        private readonly List<Transform> children = new List<Transform>();
+        private List<Transform> children = new List<Transform>();
 
         public void SetParent(Transform parent) => parent.children.Add(this);
 
-        /// <summary>The descendant at a path of names split by '/', or null.</summary>
         public Transform Find(string path)
         {
             Transform found = this;
@@ -81,9 +76,5 @@ namespace UnityEngine
         }
     }
 
-    public static class Time
-    {
-        /// <summary>Seconds since the game started; the host moves it on.</summary>
-        public static float time;
-    }
+    public static class Time { public static float time; }
 }

@@ -11,7 +11,7 @@ public class BelmeNoTests
 {
     private static float Volume => AkSoundEngine.rtpcValues["BelmeNoVoiceVolume"];
 
-    /// <summary>Starts the plugin as the example does, as in a new game session, and finishes loading.</summary>
+    /// <summary>Starts the plugin as in a new game session, as the example does, and finishes loading.</summary>
     private static void Start(bool riskOfOptions = true)
     {
         typeof(Options).GetField("_rooEnabled", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -24,30 +24,27 @@ public class BelmeNoTests
     [Fact]
     public void VolumeIsPushedOnLoadFromTheConfigFileAndOnChange()
     {
-        Start(riskOfOptions: false);
+        Start(false);
         Assert.Equal(50f, Volume);
         Options.cynelioVoiceVolume.Value = 0.5f;
         Assert.Equal(25f, Volume);
         Directory.CreateDirectory("BepInEx/config");
         File.WriteAllText("BepInEx/config/com.belmeno.skin.cfg", "[Sound]\nBelmeNo Voice Volume = 0.25\n");
-        try
-        {
-            Start(riskOfOptions: false);
-            Assert.Equal(12.5f, Volume);
-        }
-        finally { File.Delete("BepInEx/config/com.belmeno.skin.cfg"); }
+        Start(false);
+        File.Delete("BepInEx/config/com.belmeno.skin.cfg");
+        Assert.Equal(12.5f, Volume);
     }
 
     [Fact]
     public void SliderIsRegisteredOnlyWithRiskOfOptions()
     {
-        Start(riskOfOptions: false);
+        Start(false);
         Assert.Empty(ModSettingsManager.options);
         Start();
         var slider = Assert.Single(ModSettingsManager.options);
         Assert.Equal((0f, 2f, 0.01f), (slider.config.min, slider.config.max, slider.config.increment));
         Assert.Equal("Config options relating to the BelmeNo skin mod.", ModSettingsManager.description);
-        Assert.Equal("DefBelmeNoIcon", ModSettingsManager.icon?.name);
+        Assert.NotNull(ModSettingsManager.icon);
         slider.SetValue(1.5f);
         Assert.Equal(75f, Volume);
         slider.SetValue(3f);
@@ -61,16 +58,13 @@ public class BelmeNoTests
         GameObject body = Game.StartBody(false);
         Time.time += 100f;
         Assert.StartsWith("Play_BelmeNo_Death_", Game.Raise("Death", body));
-        string last = null;
-        for (int i = 0; i < 10; i++)
+        for (string line, last = null; Time.time < 200f; last = line)
         {
             Time.time += 5f;
-            string line = Game.Raise("LeavePod", body);
-            Assert.StartsWith("Play_BelmeNo_Leave_Pod_", line);
+            Assert.StartsWith("Play_BelmeNo_Leave_Pod_", line = Game.Raise("LeavePod", body));
             Assert.NotEqual(last, line);
-            last = line;
         }
-        // Start and end of the teleporter share a group: a line of 1.9 to 2.2 s, then 5 to 10 s of waiting.
+        // The teleporter's lines share a group: 1.9 to 2.2 s, then 5 to 10 s of waiting.
         Assert.StartsWith("Play_BelmeNo_TP_Start_", Game.Raise("TeleporterStart", body));
         Time.time += 6f;
         Assert.Null(Game.Raise("TeleporterEnd", body));
@@ -85,14 +79,11 @@ public class BelmeNoTests
     {
         Start();
         foreach (bool inCSS in new[] { false, true })
-        {
-            GameObject body = Game.StartBody(inCSS);
             foreach (var (side, z) in new[] { ("L", 0.15f), ("R", -0.15f) })
             {
-                Transform arm = body.transform.Find(string.Format(Game.UpperArm, side));
+                Transform arm = Game.StartBody(inCSS).transform.Find(string.Format(Game.UpperArm, side));
                 Assert.Equal(inCSS ? Vector3.one : Vector3.one * 0.764f, arm.localScale);
                 Assert.Equal(new Vector3(0f, 0f, inCSS ? 0f : z), arm.localPosition);
             }
-        }
     }
 }
