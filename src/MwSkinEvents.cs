@@ -210,7 +210,7 @@ namespace BelmeNo
         {
             new VoiceInfo ("Play_BelmeNo_Secondary_1", 1f),
             new VoiceInfo ("Play_BelmeNo_Secondary_2", 1.1f),
-            new VoiceInfo ("Play_BelmeNo_Secondary_2", 1.5f)
+            new VoiceInfo ("Play_BelmeNo_Secondary_3", 1.5f)
         });
 
         public static VoiceArray special = new VoiceArray(new VoiceInfo[]
