@@ -72,6 +72,9 @@ public class BelmeNoTests
         Assert.StartsWith("Play_BelmeNo_TP_End_", Game.Raise("TeleporterEnd", body));
         Assert.Null(Game.Raise("DefeatBossGroup", null));
         Assert.Null(Game.Raise("DefeatBossGroup", new GameObject("NoVoiceController")));
+        string heard = "";
+        for (; Time.time < 2000f; Time.time += 10f) heard += Game.Raise("UseSecondary", body);
+        Assert.Contains("Play_BelmeNo_Secondary_3", heard);
     }
 
     [Fact]
