@@ -20,7 +20,7 @@ namespace BelmeNo
 			{
 				if (_rooEnabled == null)
 				{
-					_rooEnabled = (bool?)Chainloader.PluginInfos.ContainsKey("com.rune580.riskofoptions");
+					_rooEnabled = Chainloader.PluginInfos.ContainsKey("com.rune580.riskofoptions");
 				}
 				return _rooEnabled.Value;
 			}
