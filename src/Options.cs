@@ -61,13 +61,13 @@ namespace BelmeNo
 
 		private static void RoOInit()
 		{
-			ConfigEntry<float> entry = cynelioVoiceVolume;
 			// Steps of 0.01 between 0 and 2 give 201 positions, which map to RTPC values 0 to 100.
-			StepSliderConfig stepSliderConfig = new StepSliderConfig();
-			stepSliderConfig.min = 0f;
-			stepSliderConfig.max = 2f;
-			stepSliderConfig.increment = 0.01f;
-			ModSettingsManager.AddOption(new StepSliderOption(entry, stepSliderConfig));
+			ModSettingsManager.AddOption(new StepSliderOption(cynelioVoiceVolume, new StepSliderConfig
+			{
+				min = 0f,
+				max = 2f,
+				increment = 0.01f
+			}));
 			ModSettingsManager.SetModDescription("Config options relating to the BelmeNo skin mod.");
 			ModSettingsManager.SetModIcon(BelmeNoPlugin.assetBundle.LoadAsset<Sprite>("Assets\\SkinMods\\BelmeNo\\Icons\\DefBelmeNoIcon.png"));
 		}
